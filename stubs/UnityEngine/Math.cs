@@ -63,7 +63,11 @@ namespace UnityEngine {
 	}
 
 	public static class Random {
-		static readonly System.Random random = new System.Random();
+		static System.Random random = new System.Random();
+
+		public static void InitState(int seed) {
+			random = new System.Random(seed);
+		}
 
 		/// <summary>
 		/// A whole number from min up to, but not including, max.
