@@ -32,6 +32,9 @@ public static class Scenes {
 			case "Nivel1":
 				Nivel1Scene();
 				break;
+			case "DanceOffLevel1":
+				DanceOffLevel1Scene();
+				break;
 			default:
 				throw new ArgumentException("There is no scene " + level);
 		}
@@ -101,6 +104,12 @@ public static class Scenes {
 		duel.shamanSpritesManager = Limbs(Add<ShamanSpritesTutorial>("ShamanSpritesTutorial"));
 		Limbs(Add<ShamanSprites>("ShamanSprites")).ShamanPoseArray = duel;
 		View("shaman pose", () => Pose(duel.ShamanAnim, duel.DemonPoseAnimatorNames));
+	}
+
+	static void DanceOffLevel1Scene() {
+		DanceOffLevel1 duel = new GameObject("DanceOffLevel1", typeof(AudioSource), typeof(DanceOffLevel1)).GetComponent<DanceOffLevel1>();
+		Duel(duel);
+		View("shaman pose", () => string.Join(" ", duel.ShamanIntText.Select(text => text.text)));
 	}
 
 	/// <summary>
