@@ -35,6 +35,9 @@ public static class Scenes {
 			case "DanceOffLevel1":
 				DanceOffLevel1Scene();
 				break;
+			case "Demo":
+				DemoScene();
+				break;
 			default:
 				throw new ArgumentException("There is no scene " + level);
 		}
@@ -110,6 +113,35 @@ public static class Scenes {
 		DanceOffLevel1 duel = new GameObject("DanceOffLevel1", typeof(AudioSource), typeof(DanceOffLevel1)).GetComponent<DanceOffLevel1>();
 		Duel(duel);
 		View("shaman pose", () => string.Join(" ", duel.ShamanIntText.Select(text => text.text)));
+	}
+
+	/// <summary>
+	/// Two models lit by four coloured lights, and a main camera that renders their thickness; a
+	/// typed caption of the demo's GUI clicks that control.
+	/// </summary>
+	static void DemoScene() {
+		MeshRenderer[] models = Many<MeshRenderer>("Model", 2);
+		MeshRenderer[] lights = Many<MeshRenderer>("Light", 4);
+		Color[] colors = { new Color(1, 0, 0), new Color(0, 1, 0), new Color(0, 0, 1), new Color(1, 1, 1) };
+		foreach (MeshRenderer renderer in models.Concat(lights)) {
+			renderer.material = new Material(Shader.Find("Standard"));
+		}
+		for (int i = 0; i < lights.Length; i++) {
+			lights[i].material.SetColor("_Color", colors[i]);
+			lights[i].transform.position = new Vector3(2 * i - 3, 2, -1);
+		}
+
+		GameObject camera = new GameObject("Main Camera", typeof(ThicknessMap));
+		camera.tag = "MainCamera";
+		camera.GetComponent<ThicknessMap>().m_ThicknessObjs = models.Select(model => model.gameObject).Append(new GameObject("Floor")).ToArray();
+
+		Demo demo = Add<Demo>("Demo");
+		demo.m_RenderObjs = models.Select(model => model.gameObject).ToArray();
+		demo.m_LightSources = lights.Select(light => light.gameObject).ToArray();
+
+		string[] keywords = { "TSS_POINT_LIGHT_1", "TSS_POINT_LIGHT_2", "TSS_POINT_LIGHT_3", "TSS_POINT_LIGHT_4", "TSS_BUMP" };
+		View("shader", () => string.Join(", ", models.Select(model => model.material.shader.name).Distinct()));
+		View("keywords", () => string.Join(" ", keywords.Where(Shader.IsKeywordEnabled)));
 	}
 
 	/// <summary>
