@@ -534,10 +534,8 @@ public class DanceOff : MonoBehaviour {
 				BeatInterval -= IntervalReduction;
 
 
-				// This is MaxHP divided by remaining HP, so it is at least 1 while DemonHP is
-				// between 0 and MaxHP; with DemonHP 0 the float division gives infinity, not an
-				// exception.
-				float hp = MaxHP / DemonHP;
+				// The demon's remaining share of its HP, from 1 down to 0.
+				float hp = DemonHP / MaxHP;
 
 				if (hp <= 0) {
 				

@@ -393,7 +393,7 @@ public class DanceOffLevel1 : MonoBehaviour {
 				BeatInterval -= IntervalReduction;
 
 
-				float hp = MaxHP / DemonHP;
+				float hp = DemonHP / MaxHP;
 
 				if (hp <= 0) {
 				

@@ -24,10 +24,10 @@ public class SingleDanceOff : MonoBehaviour {
 	float CurrentTime;
 
 	//Ints para darle la vuelta a los InputManager
-	int InputCorrection1;
-	int InputCorrection2;
-	int InputCorrection3;
-	int InputCorrection4;
+	int InputCorrection1 = 1;
+	int InputCorrection2 = 1;
+	int InputCorrection3 = 1;
+	int InputCorrection4 = 1;
 
 	public string[] DemonPoseAnimatorNames = new string[] { "BrazoIzq", "BrazoDer", "PiernaIzq", "PiernaDer"};
 

@@ -68,6 +68,18 @@ public class DanceOffTests : Play {
 	}
 
 	[Fact]
+	public void The_demons_light_follows_its_HP() {
+		DanceOff duel = Nivel1();
+		duel.DemonHP = 80;
+		Beat(duel, true);
+		Assert.Equal(2, duel.DemonAnim.GetInteger("Luz"));
+
+		duel.DemonHP = 60;
+		Beat(duel, true);
+		Assert.Equal(3, duel.DemonAnim.GetInteger("Luz"));
+	}
+
+	[Fact]
 	public void The_music_follows_the_30_HP_rule() {
 		DanceOff duel = Nivel1();
 		Assert.True(duel.BackgroundMusic.isPlaying);

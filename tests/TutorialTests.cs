@@ -75,6 +75,13 @@ public class TutorialTests : Play {
 	}
 
 	[Fact]
+	public void The_first_press_after_the_tutorial_moves_its_limb() {
+		AfterTutorial();
+		Press("XButton");
+		Assert.Equal(1, SingleDanceOff.ShamanPose[0]);
+	}
+
+	[Fact]
 	public void An_unmatched_pose_neither_counts_nor_loads() {
 		// A seed whose first pose is not the shaman's starting one, which would match at once.
 		Random.InitState(1);
