@@ -77,7 +77,7 @@ public static class Scenes {
 		tutorial.mascara = new GameObject("mascara");
 		tutorial.TimeDamp = 0.1f;
 
-		SingleDanceOff duel = new GameObject("SingleDanceOff", typeof(AudioSource), typeof(SingleDanceOff)).GetComponent<SingleDanceOff>();
+		SingleDanceOff duel = Add<SingleDanceOff>("SingleDanceOff", typeof(AudioSource));
 		duel.SpiritPrefab = Effect("Spirit");
 		duel.SpiritSpawner = new GameObject("SpiritSpawner").transform;
 		duel.ShamanAnim = Add<Animator>("Shaman");
@@ -97,7 +97,7 @@ public static class Scenes {
 	}
 
 	static void Nivel1Scene() {
-		DanceOff duel = new GameObject("DanceOff", typeof(AudioSource), typeof(DanceOff)).GetComponent<DanceOff>();
+		DanceOff duel = Add<DanceOff>("DanceOff", typeof(AudioSource));
 		Duel(duel);
 		duel.FireballPrefab = Effect("Fireball");
 		duel.SpiritPrefab = Effect("Spirit");
@@ -110,7 +110,7 @@ public static class Scenes {
 	}
 
 	static void DanceOffLevel1Scene() {
-		DanceOffLevel1 duel = new GameObject("DanceOffLevel1", typeof(AudioSource), typeof(DanceOffLevel1)).GetComponent<DanceOffLevel1>();
+		DanceOffLevel1 duel = Add<DanceOffLevel1>("DanceOffLevel1", typeof(AudioSource));
 		Duel(duel);
 		View("shaman pose", () => string.Join(" ", duel.ShamanIntText.Select(text => text.text)));
 	}
@@ -131,12 +131,11 @@ public static class Scenes {
 			lights[i].transform.position = new Vector3(2 * i - 3, 2, -1);
 		}
 
-		GameObject camera = new GameObject("Main Camera", typeof(ThicknessMap));
-		camera.tag = "MainCamera";
-		camera.GetComponent<ThicknessMap>().m_ThicknessObjs = models.Select(model => model.gameObject).Append(new GameObject("Floor")).ToArray();
-
 		Demo demo = Add<Demo>("Demo");
 		demo.m_RenderObjs = models.Select(model => model.gameObject).ToArray();
+		GameObject camera = new GameObject("Main Camera", typeof(ThicknessMap));
+		camera.tag = "MainCamera";
+		camera.GetComponent<ThicknessMap>().m_ThicknessObjs = demo.m_RenderObjs.Append(new GameObject("Floor")).ToArray();
 		demo.m_LightSources = lights.Select(light => light.gameObject).ToArray();
 
 		string[] keywords = { "TSS_POINT_LIGHT_1", "TSS_POINT_LIGHT_2", "TSS_POINT_LIGHT_3", "TSS_POINT_LIGHT_4", "TSS_BUMP" };
@@ -202,7 +201,7 @@ public static class Scenes {
 		}
 	}
 
-	static T Add<T>(string name) => new GameObject(name, typeof(T)).GetComponent<T>();
+	static T Add<T>(string name, params Type[] others) => new GameObject(name, others.Append(typeof(T)).ToArray()).GetComponent<T>();
 
 	static T[] Many<T>(string name, int count) => Enumerable.Range(0, count).Select(i => Add<T>(name + i)).ToArray();
 

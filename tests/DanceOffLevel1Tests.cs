@@ -2,19 +2,13 @@ using Xunit;
 
 public class DanceOffLevel1Tests : Play {
 
-	static DanceOffLevel1 Level() {
-		Load("DanceOffLevel1");
-		Frames(1);
-		return Find<DanceOffLevel1>();
-	}
-
 	static void Beat(DanceOffLevel1 duel, bool match) {
 		Beat(duel.ShamanPose, duel.DemonPose, duel.FeedBackText, () => duel.DemonHP + duel.ShamanHP, match);
 	}
 
 	[Fact]
 	public void A_button_steps_its_limb_0_1_2_and_back_to_0() {
-		DanceOffLevel1 duel = Level();
+		DanceOffLevel1 duel = Started<DanceOffLevel1>("DanceOffLevel1");
 		foreach (int pose in new[] { 1, 2, 0 }) {
 			Press("XButton");
 			Assert.Equal(pose, duel.ShamanPose[0]);
@@ -23,7 +17,7 @@ public class DanceOffLevel1Tests : Play {
 
 	[Fact]
 	public void A_matched_beat_hurts_the_demon_and_a_missed_one_the_shaman() {
-		DanceOffLevel1 duel = Level();
+		DanceOffLevel1 duel = Started<DanceOffLevel1>("DanceOffLevel1");
 		Beat(duel, true);
 		Assert.Equal((90, 100), (duel.DemonHP, duel.ShamanHP));
 		Assert.Equal("¡Good!", duel.FeedBackText.text);
@@ -35,12 +29,12 @@ public class DanceOffLevel1Tests : Play {
 
 	[Fact]
 	public void The_match_ends_in_a_win_or_a_loss() {
-		DanceOffLevel1 duel = Level();
+		DanceOffLevel1 duel = Started<DanceOffLevel1>("DanceOffLevel1");
 		duel.DemonHP = 10;
 		Beat(duel, true);
 		Until(() => duel.FeedBackText.text == "You won!!!");
 
-		duel = Level();
+		duel = Started<DanceOffLevel1>("DanceOffLevel1");
 		duel.ShamanHP = 10;
 		Beat(duel, false);
 		Until(() => duel.FeedBackText.text == "You Lost!!!");

@@ -4,19 +4,13 @@ using Xunit;
 
 public class DanceOffTests : Play {
 
-	static DanceOff Nivel1() {
-		Load("Nivel1");
-		Frames(1);
-		return Find<DanceOff>();
-	}
-
 	static void Beat(DanceOff duel, bool match) {
 		Beat(duel.ShamanPose, duel.DemonPose, duel.FeedBackText, () => duel.DemonHP + duel.ShamanHP, match);
 	}
 
 	[Fact]
 	public void A_matched_beat_hurts_the_demon_and_a_missed_one_the_shaman() {
-		DanceOff duel = Nivel1();
+		DanceOff duel = Started<DanceOff>("Nivel1");
 		Beat(duel, true);
 		Assert.Equal((90, 100), (duel.DemonHP, duel.ShamanHP));
 		Assert.Equal("GROOVIE", duel.FeedBackText.text);
@@ -31,7 +25,7 @@ public class DanceOffTests : Play {
 
 	[Fact]
 	public void The_beat_interval_shrinks_on_hits_and_grows_on_misses_within_its_bounds() {
-		DanceOff duel = Nivel1();
+		DanceOff duel = Started<DanceOff>("Nivel1");
 		Beat(duel, true);
 		Assert.Equal(2.75f, duel.BeatInterval);
 		Beat(duel, false);
@@ -47,7 +41,7 @@ public class DanceOffTests : Play {
 
 	[Fact]
 	public void Beating_the_demon_wins() {
-		DanceOff duel = Nivel1();
+		DanceOff duel = Started<DanceOff>("Nivel1");
 		duel.DemonHP = 10;
 		Beat(duel, true);
 		Until(() => duel.FeedBackText.text == "Ganaste!!!\nX para jugar de nuevo");
@@ -55,7 +49,7 @@ public class DanceOffTests : Play {
 
 	[Fact]
 	public void RealAButton_restarts_only_once_the_match_is_lost() {
-		DanceOff duel = Nivel1();
+		DanceOff duel = Started<DanceOff>("Nivel1");
 		duel.ShamanHP = 10;
 		Press("RealAButton");
 		Assert.Same(duel, Find<DanceOff>());
@@ -69,7 +63,7 @@ public class DanceOffTests : Play {
 
 	[Fact]
 	public void The_demons_light_follows_its_HP() {
-		DanceOff duel = Nivel1();
+		DanceOff duel = Started<DanceOff>("Nivel1");
 		duel.DemonHP = 80;
 		Beat(duel, true);
 		Assert.Equal(2, duel.DemonAnim.GetInteger("Luz"));
@@ -81,7 +75,7 @@ public class DanceOffTests : Play {
 
 	[Fact]
 	public void The_music_follows_the_30_HP_rule() {
-		DanceOff duel = Nivel1();
+		DanceOff duel = Started<DanceOff>("Nivel1");
 		Assert.True(duel.BackgroundMusic.isPlaying);
 
 		duel.ShamanHP = 30;
@@ -98,7 +92,7 @@ public class DanceOffTests : Play {
 
 	[Fact]
 	public void A_stepped_limb_shows_its_matching_image_in_both_sprite_managers() {
-		DanceOff duel = Nivel1();
+		DanceOff duel = Started<DanceOff>("Nivel1");
 		ShamanSprites sprites = Find<ShamanSprites>();
 		Press("XButton");
 		Press("AButton");

@@ -4,12 +4,6 @@ using Xunit;
 
 public class DemoTests : Play {
 
-	static Demo Demo() {
-		Load("Demo");
-		Frames(1);
-		return Find<Demo>();
-	}
-
 	static void Click(string caption) {
 		GUI.clicked = caption;
 		Frames(1);
@@ -19,7 +13,7 @@ public class DemoTests : Play {
 
 	[Fact]
 	public void The_light_type_switches_every_render_objects_shader() {
-		Demo demo = Demo();
+		Demo demo = Started<Demo>("Demo");
 		Click("Directional Light");
 		Assert.All(demo.m_RenderObjs, obj => Assert.Equal("Translucent Subsurface Scattering/Directional Light", Material(obj).shader.name));
 		Click("Point Light");
@@ -28,7 +22,7 @@ public class DemoTests : Play {
 
 	[Fact]
 	public void The_light_count_and_bump_set_the_global_keywords() {
-		Demo();
+		Started<Demo>("Demo");
 		Click("3 Light");
 		Assert.Equal(new[] { false, false, true, false }, Enumerable.Range(1, 4).Select(n => Shader.IsKeywordEnabled("TSS_POINT_LIGHT_" + n)));
 		Click("Bumped");
@@ -39,7 +33,7 @@ public class DemoTests : Play {
 
 	[Fact]
 	public void Every_frame_each_render_object_gets_the_lights_positions_and_colours() {
-		Demo demo = Demo();
+		Demo demo = Started<Demo>("Demo");
 		demo.m_LightSources[2].transform.position = new Vector3(5, 6, 7);
 		Frames(1);
 		foreach (GameObject obj in demo.m_RenderObjs) {

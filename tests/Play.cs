@@ -20,6 +20,15 @@ public abstract class Play {
 		Engine.Load(level);
 	}
 
+	/// <summary>
+	/// Loads a level, runs its first frame and gives the script of type T in it.
+	/// </summary>
+	protected static T Started<T>(string level) {
+		Load(level);
+		Frames(1);
+		return Find<T>();
+	}
+
 	protected static void Frames(int count) {
 		for (int i = 0; i < count; i++) Engine.Frame(0.05f);
 	}
