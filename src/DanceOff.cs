@@ -235,6 +235,7 @@ public class DanceOff : MonoBehaviour {
 
 			}
 
+			float hitTimeLastFrame = RecurringTime;
 			RecurringTime += Time.deltaTime;
 
 			FeedBackText.text = "GROOVIE";
@@ -248,10 +249,8 @@ public class DanceOff : MonoBehaviour {
 
 
 
-				// Hit sound plays only in the first 0.1 s after the 1 s mark; at frame times above
-				// 0.1 s it may be skipped, at very short frames it may play on more than one
-				// frame.
-				if (RecurringTime <= 1.1f) {
+				// Hit sound plays once, on the first frame at or after the 1 s mark.
+				if (hitTimeLastFrame < 1) {
 					AudioSource.PlayOneShot (HitDemon);
 				}
 
@@ -305,6 +304,7 @@ public class DanceOff : MonoBehaviour {
 			}
 
 
+			float failTimeLastFrame = RecurringTime;
 			RecurringTime += Time.deltaTime;
 
 			FeedBackText.rectTransform.localScale = new Vector3 (Mathf.Lerp (FeedBackText.rectTransform.localScale.x, 1.5f, .1f), Mathf.Lerp(FeedBackText.rectTransform.localScale.y,1.5f,0.1f),1 );
@@ -320,8 +320,8 @@ public class DanceOff : MonoBehaviour {
 				// each of those frames and the last roll is the one the player sees.
 				ChangeDemonPose (DemonPose);
 
-				// Same 0.1 s window as the hit sound, so the fail sound normally plays once.
-				if (RecurringTime <= 2.1f) {
+				// Like the hit sound, the fail sound plays once, on the first frame at or after 2 s.
+				if (failTimeLastFrame < 2) {
 
 					playHitAudio ();
 

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine.UI;
 using Xunit;
@@ -37,6 +39,22 @@ public class DanceOffTests : Play {
 		duel.BeatInterval = duel.MaximumInterval;
 		Beat(duel, false);
 		Assert.Equal(duel.MaximumInterval, duel.BeatInterval);
+	}
+
+	[Fact]
+	public void Each_judgement_plays_its_sound_once_and_misses_alternate_the_fail_clips() {
+		DanceOff duel = Started<DanceOff>("Nivel1");
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		Beat(duel, true);
+		Beat(duel, false);
+		Beat(duel, false);
+		Until(() => duel.FeedBackText.text == " ");
+		Console.SetOut(console);
+
+		string[] sounds = { "sound: HitDemon", "sound: Fail1", "sound: Fail2" };
+		Assert.Equal(sounds, output.ToString().Split(Environment.NewLine).Where(sounds.Contains));
 	}
 
 	[Fact]
