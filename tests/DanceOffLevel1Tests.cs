@@ -25,6 +25,11 @@ public class DanceOffLevel1Tests : Play {
 		Beat(duel, false);
 		Assert.Equal((90, 90), (duel.DemonHP, duel.ShamanHP));
 		Assert.Equal("¡Bad!", duel.FeedBackText.text);
+
+		duel.DemonHP = 50;
+		Beat(duel, true);
+		Until(() => duel.FeedBackText.text != "¡Good!");
+		Assert.Equal(3, duel.DemonAnim.GetInteger("Luz"));
 	}
 
 	[Fact]
