@@ -99,7 +99,7 @@ public class DanceOff : MonoBehaviour {
 
 	private int BeatStates;
 
-	private int HitAudioIndex;
+	private int FailAudioIndex;
 
 	/// <summary>
 	/// Step direction per limb (+1 or -1), so repeated presses bounce a limb 0,1,2,1,0 instead of
@@ -122,7 +122,7 @@ public class DanceOff : MonoBehaviour {
 
 		DemonHP = MaxHP;
 
-		HitAudioIndex = 0;
+		FailAudioIndex = 0;
 
 		AudioSource = GetComponent<AudioSource> ();
 
@@ -323,7 +323,7 @@ public class DanceOff : MonoBehaviour {
 				// Like the hit sound, the fail sound plays once, on the first frame at or after 2 s.
 				if (failTimeLastFrame < 2) {
 
-					playHitAudio ();
+					playFailAudio ();
 
 				}
 
@@ -573,9 +573,9 @@ public class DanceOff : MonoBehaviour {
 	}
 
 
-	void playHitAudio(){
+	void playFailAudio(){
 	
-		switch (HitAudioIndex) {
+		switch (FailAudioIndex) {
 		case 0:
 
 			AudioSource.PlayOneShot (Fail1, .2f);
@@ -590,7 +590,7 @@ public class DanceOff : MonoBehaviour {
 		}
 
 		// Alternates between the two fail clips on each miss.
-		HitAudioIndex = (HitAudioIndex + 1) % 2;
+		FailAudioIndex = (FailAudioIndex + 1) % 2;
 	}
 
 	/// <summary>

@@ -84,7 +84,7 @@ public class DanceOffLevel1 : MonoBehaviour {
 
 	private int BeatStates;
 
-	private int HitAudioIndex;
+	private int FailAudioIndex;
 
 
     // Use this for initialization
@@ -96,7 +96,7 @@ public class DanceOffLevel1 : MonoBehaviour {
 
 		DemonHP = MaxHP;
 
-		HitAudioIndex = 0;
+		FailAudioIndex = 0;
 
 		AudioSource = GetComponent<AudioSource> ();
 
@@ -196,7 +196,7 @@ public class DanceOffLevel1 : MonoBehaviour {
 					ShamanHP -= 10;
 					RecurringTime = 0;
 					BeatStates = 3;
-					playHitAudio ();
+					playFailAudio ();
 
 				}
 			}
@@ -438,9 +438,9 @@ public class DanceOffLevel1 : MonoBehaviour {
 	}
 
 
-	void playHitAudio(){
+	void playFailAudio(){
 	
-		switch (HitAudioIndex) {
+		switch (FailAudioIndex) {
 		case 0:
 
 			AudioSource.PlayOneShot (Fail1, .2f);
@@ -454,7 +454,7 @@ public class DanceOffLevel1 : MonoBehaviour {
 
 		}
 
-		HitAudioIndex = (HitAudioIndex + 1) % 2;
+		FailAudioIndex = (FailAudioIndex + 1) % 2;
 	}
 
 	void chooseBackgroundMusic(){
